@@ -17,6 +17,7 @@ class Program
             ["UI"] = (new[] { "Clock" }.Concat(Enumerable.Range(1, 9).SelectMany(
                 i => new[] { "Button" + i + "Text", "Button" + i + "Start", "Button" + i + "End" })).ToArray(),
                 o => o.AddComponent<UI>()),
+            ["UIlist"] = (new[] { "Clock", "List", "Time" }, o => o.AddComponent<UIlist>()),
         };
 
     static int Main(string[] args)
