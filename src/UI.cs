@@ -134,8 +134,10 @@ public class UI : MonoBehaviour
     IEnumerator openurl(string urltoget)
     {
 
-        WWW www = new WWW(urltoget);
-        yield return www;
+        using (WWW www = new WWW(urltoget))
+        {
+            yield return www;
+        }
 
     }
 

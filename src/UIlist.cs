@@ -95,8 +95,10 @@ public class UIlist : MonoBehaviour
     IEnumerator openurl(string urltoget)
     {
 
-        WWW www = new WWW(urltoget);
-        yield return www;
+        using (WWW www = new WWW(urltoget))
+        {
+            yield return www;
+        }
 
     }
 

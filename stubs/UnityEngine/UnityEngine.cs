@@ -118,7 +118,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
 
@@ -139,6 +139,11 @@ namespace UnityEngine
                     Debug.Log("WWW " + url + " " + e.Message);
                 }
             });
+        }
+
+        // Holds no native resources here; the request runs to its end.
+        public void Dispose()
+        {
         }
     }
 }
